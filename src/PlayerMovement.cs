@@ -8,7 +8,7 @@
  */
 using System.Collections;
 using UnityEngine;
-using static PlayerStatsMenuController;
+using static GameStats;
 public class PlayerMovement : MonoBehaviour
 {
 

@@ -3,7 +3,7 @@
  * clipTp on this object's AudioSource, which must exist.
  */
 using UnityEngine;
-using static PlayerStatsMenuController;
+using static GameStats;
 
 public class PuntoTeletrans : MonoBehaviour
 {
