@@ -53,7 +53,8 @@ namespace UnityEngine
             PlayerPrefs.values = null;
         }
 
-        public static void Frame(params KeyCode[] keys)
+        // Runs one frame with the keys held; true when it loaded a scene.
+        public static bool Frame(params KeyCode[] keys)
         {
             before = held;
             held = new HashSet<KeyCode>(keys);
@@ -71,12 +72,13 @@ namespace UnityEngine
                 if (!r.owner || (r.frame < frame && Time.time >= r.due && !r.Step()))
                     routines.Remove(r);
             Reap();
-            if (pendingScene < 0) return;
+            if (pendingScene < 0) return false;
             objects.Where(o => !Root(o).keep).ToList().ForEach(Kill);
             activeScene = pendingScene;
             pendingScene = -1;
             scenes[activeScene].build();
             Reap();
+            return true;
         }
 
         // Start goes to the scripts not yet started, every other message to the started ones.
