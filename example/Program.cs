@@ -41,10 +41,10 @@ public static class Program
             Host.Click(name);
             Frames(1);
         }
-        else if (words.FirstOrDefault() == "select" && words.Length > 2)
+        else if (words.FirstOrDefault() == "select" && words.Length > 2 && int.TryParse(words[^1], out int value))
         {
             if (Host.Active.FirstOrDefault(o => o.name == string.Join(" ", words[1..^1]))?.GetComponent<TMP_Dropdown>() is TMP_Dropdown dropdown)
-                dropdown.value = int.Parse(words[^1]);
+                dropdown.value = value;
         }
         else if (line.Trim() == "show")
             Show();
