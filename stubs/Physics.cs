@@ -48,12 +48,18 @@ namespace UnityEngine
                 if (own == null || own.isTrigger) continue;
                 foreach (var solid in colliders.Where(c => !c.isTrigger && c.gameObject != body.gameObject))
                 {
-                    Vector2 p = body.transform.position, d = Depth(p, own.Half, solid.transform.position, solid.Half);
+                    Vector2 p = body.transform.position, q = solid.transform.position, d = Depth(p, own.Half, q, solid.Half);
                     if (!Overlap(d)) continue;
-                    float away = d.x < d.y ? p.x - solid.transform.position.x : p.y - solid.transform.position.y;
-                    var push = new Vector2(d.x < d.y ? Math.Sign(away) * d.x : 0, d.x < d.y ? 0 : Math.Sign(away) * d.y);
-                    body.transform.position += (Vector3)push;
-                    if (d.x < d.y) body.velocity.x = 0; else body.velocity.y = 0;
+                    if (d.x < d.y)
+                    {
+                        body.transform.position += new Vector3(Math.Sign(p.x - q.x) * d.x, 0);
+                        body.velocity.x = 0;
+                    }
+                    else
+                    {
+                        body.transform.position += new Vector3(0, Math.Sign(p.y - q.y) * d.y);
+                        body.velocity.y = 0;
+                    }
                 }
             }
             var now = new HashSet<(Collider2D, Collider2D)>();
