@@ -73,7 +73,7 @@ namespace UnityEngine
                     routines.Remove(r);
             Reap();
             if (pendingScene < 0) return false;
-            objects.Where(o => !Root(o).keep).ToList().ForEach(Kill);
+            objects.Where(o => !Line(o).Last().keep).ToList().ForEach(Kill);
             activeScene = pendingScene;
             pendingScene = -1;
             scenes[activeScene].build();
@@ -153,8 +153,6 @@ namespace UnityEngine
             }
         }
 
-        static GameObject Root(GameObject o) => o.transform.parent == null ? o : Root(o.transform.parent.gameObject);
-
         // Removes the object with its children and components.
         static void Kill(GameObject obj)
         {
@@ -166,6 +164,7 @@ namespace UnityEngine
             }
         }
 
+        // The object, its parent, and so on up to its root.
         static IEnumerable<GameObject> Line(GameObject o)
         {
             for (var t = o.transform; !ReferenceEquals(t, null); t = t.parent) yield return t.gameObject;
