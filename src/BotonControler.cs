@@ -29,7 +29,6 @@ public class BotonControler : MonoBehaviour
     public void LoadSceneWithDelay(int indexScene)
     {
         StartCoroutine(LoadSceneCoroutine(indexScene));
-        SceneManager.LoadScene(indexScene);
         if (soundManager != null)
         {
             soundManager.PlaySoundBoing();
@@ -42,7 +41,8 @@ public class BotonControler : MonoBehaviour
 
     IEnumerator LoadSceneCoroutine(int indexScene)
     {
-        yield return new WaitForSeconds(.5f);
+        yield return new WaitForSecondsRealtime(.5f);
+        SceneManager.LoadScene(indexScene);
     }
 
     public void ResetScore()

@@ -69,7 +69,7 @@ namespace UnityEngine
             }
             Each("Update");
             foreach (var r in routines.ToList())
-                if (!r.owner || (r.frame < frame && Time.time >= r.due && !r.Step()))
+                if (!r.owner || (r.frame < frame && (r.real ? frame : Time.time) >= r.due && !r.Step()))
                     routines.Remove(r);
             Reap();
             if (pendingScene < 0) return false;
@@ -126,18 +126,22 @@ namespace UnityEngine
             if (routine.Step()) routines.Add(routine);
         }
 
-        // Runs to the next yield; null resumes next frame, WaitForSeconds once that much time passed.
+        // Runs to the next yield; null resumes next frame, WaitForSeconds once that much scaled time
+        // passed, WaitForSecondsRealtime once that many 0.02 s frames passed whatever the time scale.
         class Routine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
             public int frame;
             public float due;
+            public bool real;
             public bool Step()
             {
                 if (!body.MoveNext()) return false;
                 frame = Host.frame;
-                due = body.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0;
+                real = body.Current is WaitForSecondsRealtime;
+                due = body.Current is WaitForSeconds wait ? Time.time + wait.seconds
+                    : body.Current is WaitForSecondsRealtime realWait ? frame + MathF.Round(realWait.seconds / 0.02f) : 0;
                 return true;
             }
         }
@@ -227,6 +231,12 @@ namespace UnityEngine
     {
         public readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
+    }
+
+    public class WaitForSecondsRealtime
+    {
+        public readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) => this.seconds = seconds;
     }
 }
 

@@ -40,7 +40,7 @@ public class JobTests : IDisposable
     static void Level(float x = 0, float y = 0.5f)
     {
         Program.Start();
-        Play("click Jugar");
+        Play("click Jugar", "24");
         Player.transform.position = new Vector3(x, y);
     }
 
@@ -74,9 +74,10 @@ public class JobTests : IDisposable
     {
         PlayerPrefs.SetInt("Score1", 1);
         Program.Start();
-        Play("click Nivel 2");
+        Play("click Nivel 2", "23");
+        Assert.Equal(("Menu", 1), (Scene, Heard("boing")));
+        Play("");
         Assert.Equal(("1- 1", 2), (Scene, SceneManager.GetActiveScene().buildIndex));
-        Assert.Equal(1, Heard("boing"));
     }
 
     [Fact]
@@ -195,7 +196,7 @@ public class JobTests : IDisposable
         Assert.Equal(2, PlayerPrefs.GetInt("Score1"));
         Assert.Equal(new[] { 1f, 1f, 0f }, Stars("Estrella Win"));
         Assert.Equal(0, Time.timeScale);
-        Play("click Siguiente");
+        Play("click Siguiente", "24");
         Assert.Equal("1- 1", Scene);
         Assert.Equal(1, Time.timeScale);
     }
@@ -308,7 +309,7 @@ public class JobTests : IDisposable
     {
         Program.Start();
         var music = Find("SoundManager");
-        Play("click Jugar");
+        Play("click Jugar", "24");
         Assert.Same(music, Find("SoundManager"));
         Assert.Equal("1- 0", SceneDetector.currentSceneName);
         SceneManager.LoadScene(0);
@@ -377,7 +378,7 @@ public class JobTests : IDisposable
         Host.Frame();
         var first = Get<BotonControler>("Botones");
         first.LoadSceneWithDelay(0);
-        Host.Frame();
+        Play("25");
         var second = Get<BotonControler>("Botones");
         Assert.NotSame(first, second);
         second.RetryGame();
