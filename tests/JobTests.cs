@@ -74,10 +74,9 @@ public class JobTests : IDisposable
     {
         PlayerPrefs.SetInt("Score1", 1);
         Program.Start();
-        Play("click Nivel 2", "23");
-        Assert.Equal(("Menu", 1), (Scene, Heard("boing")));
-        Play("");
+        Play("click Nivel 2", "24");
         Assert.Equal(("1- 1", 2), (Scene, SceneManager.GetActiveScene().buildIndex));
+        Assert.Equal(1, Heard("boing"));
     }
 
     [Fact]
