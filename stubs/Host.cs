@@ -69,7 +69,7 @@ namespace UnityEngine
             }
             Each("Update");
             foreach (var r in routines.ToList())
-                if (!r.owner || (r.frame < frame && (r.real ? frame : Time.time) >= r.due && !r.Step()))
+                if (!r.owner || (r.frame < frame && (r.body.Current is WaitForSecondsRealtime ? frame : Time.time) >= r.due && !r.Step()))
                     routines.Remove(r);
             Reap();
             if (pendingScene < 0) return false;
@@ -134,12 +134,10 @@ namespace UnityEngine
             public IEnumerator body;
             public int frame;
             public float due;
-            public bool real;
             public bool Step()
             {
                 if (!body.MoveNext()) return false;
                 frame = Host.frame;
-                real = body.Current is WaitForSecondsRealtime;
                 due = body.Current is WaitForSeconds wait ? Time.time + wait.seconds
                     : body.Current is WaitForSecondsRealtime realWait ? frame + MathF.Round(realWait.seconds / 0.02f) : 0;
                 return true;
