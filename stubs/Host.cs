@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
         internal static int activeScene = -1, pendingScene = -1;
         internal static int frame;
+        const float frameLength = 0.02f;
         public static string prefsFile = "playerprefs.txt";
         public static bool quit;
 
@@ -59,7 +60,7 @@ namespace UnityEngine
             before = held;
             held = new HashSet<KeyCode>(keys);
             frame++;
-            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
             Each("Start");
             if (Time.timeScale > 0)
@@ -127,7 +128,7 @@ namespace UnityEngine
         }
 
         // Runs to the next yield; null resumes next frame, WaitForSeconds once that much scaled time
-        // passed, WaitForSecondsRealtime once that many 0.02 s frames passed whatever the time scale.
+        // passed, WaitForSecondsRealtime once frames of that many seconds passed whatever the time scale.
         class Routine
         {
             public MonoBehaviour owner;
@@ -139,7 +140,7 @@ namespace UnityEngine
                 if (!body.MoveNext()) return false;
                 frame = Host.frame;
                 due = body.Current is WaitForSeconds wait ? Time.time + wait.seconds
-                    : body.Current is WaitForSecondsRealtime realWait ? frame + MathF.Round(realWait.seconds / 0.02f) : 0;
+                    : body.Current is WaitForSecondsRealtime realWait ? frame + MathF.Round(realWait.seconds / frameLength) : 0;
                 return true;
             }
         }
